@@ -120,21 +120,53 @@ namespace GameLogic
         }
         private void CommandType3(WangObject myInfo)
         {
+            if (myInfo.Command == 1)
+                OnShowUserInfo_3_1?.Invoke(myInfo.ObjectList);
+            if (myInfo.Command == 4)
+                OnShowUserInfo_3_4?.Invoke(myInfo.ObjectList);
         }
         private void CommandType4(WangObject myInfo)
         {
+            if (myInfo.Command == 2)
+                WangUserMemory.Towns.Clear();
+            if (myInfo.Command != 11)
+                UpdateTowns(myInfo);
+            if (myInfo.Command == 2)
+                OnShowUserInfo_4_2?.Invoke(myInfo.ObjectList);
+            if (myInfo.Command == 6)
+                OnShowUserInfo_4_6?.Invoke(myInfo.ObjectList);
+            if (myInfo.Command == 10)
+                OnShowUserInfo_4_10?.Invoke(myInfo.ObjectList);
+            if (myInfo.Command == 11)
+                OnShowUserInfo_4_11?.Invoke(myInfo.ObjectList);
         }
         private void CommandType5(WangObject myInfo)
         {
+            WangUserMemory.Heroes.Clear();
+            foreach (string line in myInfo.ObjectList)
+                WangUserMemory.Heroes.Add(CfHero.Parse(line));
+            OnShowUserInfo_HeroList?.Invoke(myInfo.ObjectList);
         }
         private void CommandType6(WangObject myInfo)
         {
+            if (myInfo.Command == 4)
+            {
+                UpdateTowns(myInfo);
+                OnShowUserInfo_6_4?.Invoke(myInfo.ObjectList);
+            }
         }
         private void CommandType7(WangObject myInfo)
         {
+            if (myInfo.Command == 2)
+                OnShowUserInfo_7_2?.Invoke(myInfo.ObjectList);
         }
         private void CommandType8(WangObject myInfo)
         {
+            if (myInfo.Command == 6)
+            {
+                UpdateTowns(myInfo);
+                OnShowUserInfo_8_6?.Invoke(myInfo.ObjectList);
+            }
         }
         private void CommandType9(WangObject myInfo)
         {
@@ -147,9 +179,16 @@ namespace GameLogic
         }
         private void CommandType12(WangObject myInfo)
         {
+            if (myInfo.Command == 4)
+            {
+                UpdateTowns(myInfo);
+                OnShowUserInfo_12_4?.Invoke(myInfo.ObjectList);
+            }
         }
         private void CommandType13(WangObject myInfo)
         {
+            if (myInfo.Command == 2)
+                OnShowUserInfo_13_2?.Invoke(myInfo.ObjectList);
         }
         private void CommandType99(WangObject myInfo)
         {
@@ -166,24 +205,24 @@ namespace GameLogic
             Tools.Config.ConfigWangManager.Save(ConfigGameWang);
         }
 
-        void ItemToolButtonClick0()
+        internal void ItemToolButtonClick0()
         {
             // The three tool buttons call DoAction_12_4 with the flag set to true and differ only
             // in the CastleType value: Resource, Militory or Money.
             DoAction_12_4(WangDefine.CastleType.Resource, true);
         }
 
-        void ItemToolButtonClick1()
+        internal void ItemToolButtonClick1()
         {
             DoAction_12_4(WangDefine.CastleType.Militory, true);
         }
 
-        void ItemToolButtonClick2()
+        internal void ItemToolButtonClick2()
         {
             DoAction_12_4(WangDefine.CastleType.Money, true);
         }
 
-        private void LevelupButtonClick(GameLogic.Wang.Town town)
+        internal void LevelupButtonClick(GameLogic.Wang.Town town)
         {
             // The click variants pass the castle type codes 39, 19 and 20. The isSearchOnly
             // variants below pass the same codes. Every chain ends in the four-argument overload,
@@ -192,18 +231,18 @@ namespace GameLogic
             LevelupButtonClick(town, 39);
         }
 
-        void LevelupButtonClick1(GameLogic.Wang.Town town)
+        internal void LevelupButtonClick1(GameLogic.Wang.Town town)
         {
             LevelupButtonClick(town, 19);
         }
 
-        void LevelupButtonClick2(GameLogic.Wang.Town town)
+        internal void LevelupButtonClick2(GameLogic.Wang.Town town)
         {
             LevelupButtonClick(town, 20);
         }
 
 
-        private void LevelupButtonClick(GameLogic.Wang.Town town, bool isSearchOnly)
+        internal void LevelupButtonClick(GameLogic.Wang.Town town, bool isSearchOnly)
         {
             LevelupButtonClick(town, 39, isSearchOnly);
         }
@@ -242,14 +281,14 @@ namespace GameLogic
         }
 
 
-        void UpdateUserResource(int userid)
+        internal void UpdateUserResource(int userid)
         {
             // UpdateUserResource passes selector 1 and UpdateTownResource passes 0 to the same
             // routine, so the selector alone decides how the id is read.
             UpdateResourceFromMemory(1, userid);
         }
 
-        private void UpdateTownResource(int townid)
+        internal void UpdateTownResource(int townid)
         {
             UpdateResourceFromMemory(0, townid);
         }
@@ -258,7 +297,7 @@ namespace GameLogic
         /// 국가 자원정보 업데이트
         /// </summary>
         /// <param name="username"></param>
-        private void UpdateUserResource(string username)
+        internal void UpdateUserResource(string username)
         {
             // The name-based variant keeps the 1/0 selector of the id overloads but goes through
             // UpdateResourceByName instead.
@@ -269,7 +308,7 @@ namespace GameLogic
         /// 국가 자원정보 업데이트
         /// </summary>
         /// <param name="username"></param>
-        private void UpdateTownResource(string username)
+        internal void UpdateTownResource(string username)
         {
             // Selector 0 marks a town lookup, although the parameter is named username; the string
             // is passed through unchanged.
@@ -280,73 +319,73 @@ namespace GameLogic
 
 
 
-        void HeroList1(int townId)
+        internal void HeroList1(int townId)
         {
             // Each variant passes the digit in its own name as the second argument. The variants
             // cover 1, 2, 3 and 5.
             HeroList(townId, 1);
         }
 
-        void HeroList2(int townId)
+        internal void HeroList2(int townId)
         {
             HeroList(townId, 2);
         }
 
-        void HeroList3(int townId)
+        internal void HeroList3(int townId)
         {
             HeroList(townId, 3);
         }
 
-        void HeroList5(int townId)
+        internal void HeroList5(int townId)
         {
             HeroList(townId, 5);
         }
 
 
-        void DoAction_100_2(int index, string description)
+        internal void DoAction_100_2(int index, string description)
         {
             // Uses 0 as the third argument when none is given.
             DoAction_100_2(index, description, 0);
         }
 
 
-        private bool CheckSlot(int index)
+        internal bool CheckSlot(int index)
         {
             return CheckSlot(index, 1);
         }
 
-        private bool CheckExtraSlot(int index)
+        internal bool CheckExtraSlot(int index)
         {
             // Extra slots are offset by 6 into the same check, so extra index 0 checks slot 6 and
             // index 2 checks slot 8. Both checks pass 1 as the trailing argument.
             return CheckSlot(6 + index, 1);
         }
 
-        private bool DoActionById(int id, int value)
+        internal bool DoActionById(int id, int value)
         {
             // Uses 1 as the third argument when none is given.
             return DoActionById(id, value, 1);
         }
 
-        private void UpdateInfo(int id)
+        internal void UpdateInfo(int id)
         {
             // UpdateInfo passes true and UpdateInfoQuiet passes false, so the two differ only in
             // that flag.
             UpdateInfo(id, true);
         }
 
-        private void UpdateInfoQuiet(int id)
+        internal void UpdateInfoQuiet(int id)
         {
             UpdateInfo(id, false);
         }
 
-        private bool CheckArea(int x, int y)
+        internal bool CheckArea(int x, int y)
         {
             // A single point is passed twice, so (5, 7) becomes CheckArea(5, 7, 5, 7).
             return CheckArea(x, y, x, y);
         }
 
-        private bool CheckArea(int x, int y, ref bool result)
+        internal bool CheckArea(int x, int y, ref bool result)
         {
             // The ref result goes straight through, so whatever the callee writes reaches the
             // caller.
@@ -359,7 +398,7 @@ namespace GameLogic
             ShowStatus(string.Empty);
         }
 
-        private void Refresh()
+        internal void Refresh()
         {
             RefreshAll();
         }
@@ -373,7 +412,7 @@ namespace GameLogic
         }
 
 
-        private bool HeroResourceCollect(Tools.Config.CfHero[] cfHero, int castleType)
+        internal bool HeroResourceCollect(Tools.Config.CfHero[] cfHero, int castleType)
         {
             // Both hero collect methods forward castleType with a trailing 0, each into its own
             // overload.
@@ -385,21 +424,21 @@ namespace GameLogic
             return HeroResourceCollectAction(cfHero, castleType, 0);
         }
 
-        void Action_26_2(int index)
+        internal void Action_26_2(int index)
         {
             // Uses false as the flag when none is given.
             Action_26_2(index, false);
         }
 
-        void DoWaitingStatus(Graphics g)
+        internal void DoWaitingStatus(Graphics g)
         {
             // Draws the waiting status using WangDefine.MAP_WIDTH as the width argument.
             DoWaitingStatus(g, WangDefine.MAP_WIDTH);
         }
 
-        private void DoWaitingStatusField(Graphics g)
+        internal void DoWaitingStatusField(Graphics g)
         {
-            DoWaitingStatusField(g, WangDefine.MAP_WIDTH);
+            DoWaitingStatusField(g, WangDefine.MAP_WIDTH_FIELD);
         }
 
         public GameLogic.Wang.Town GetTownFromMap(int x, int y)

@@ -33,5 +33,13 @@ namespace GameLogic
         /// it for every reader.
         /// </summary>
         internal object[] ObjectList { get { return myList; } }
+
+        internal WangObject(int commandType, int command, int returnVal, object[] list)
+        {
+            this.commandType = commandType;
+            this.command = command;
+            this.returnVal = returnVal;
+            myList = list;
+        }
     }
 }

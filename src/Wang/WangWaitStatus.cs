@@ -34,5 +34,13 @@ namespace GameLogic.Wang
         /// </summary>
         private int myCommandReturn;
         public int CommandReturn { get { return myCommandReturn; } }
+
+        public WangWaitStatus(int type, int command, int typeReturn, int commandReturn)
+        {
+            myType = type;
+            myCommand = command;
+            myCommandTypeReturn = typeReturn;
+            myCommandReturn = commandReturn;
+        }
     }
 }
