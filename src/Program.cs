@@ -12,7 +12,6 @@ namespace GameLogic
         [STAThread]
         static void Main()
         {
-            Application.EnableVisualStyles();
             Application.Run(new WangForm(new WangLogic(ConfigWangManager.Load())));
         }
     }

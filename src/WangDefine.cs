@@ -9,9 +9,6 @@ namespace GameLogic
 
         public const int MAP_WIDTH = 10;
         public const int MAP_WIDTH_FIELD = 8;
-        /// <summary>
-        /// 지도 한 칸의 픽셀 크기
-        /// </summary>
         public const int CELL_SIZE = 24;
     }
 }

@@ -7,9 +7,6 @@ namespace GameLogic.Wang
     {
         private int myId;
         public int Id { get { return myId; } set { myId = value; } }
-        /// <summary>
-        /// 지도 칸 (y * 지도 폭 + x)
-        /// </summary>
         private int myCell;
         public int Cell { get { return myCell; } set { myCell = value; } }
         private bool myIsField;

@@ -42,7 +42,6 @@ public class GameServer
     static void Main(string[] args)
     {
         new GameServer(args[0]);
-        Console.WriteLine("Game server stand-in on " + args[0]);
         Thread.Sleep(Timeout.Infinite);
     }
 

@@ -27,15 +27,10 @@ public class WangTests
         myLogic.OnShowMessageBox += text => myMessages.Add(text);
     }
 
-    private void StartServer()
-    {
-        new GameServer(myUrl);
-    }
-
     [Fact]
     public void FormLoadsTheKingdomAndSavesTheSettingsOnClosing()
     {
-        StartServer();
+        new GameServer(myUrl);
         WangForm form = new WangForm(myLogic);
         form.Show();
         Assert.Contains("1,11,False,Hanseong,500,300,1000,1", form.Controls.OfType<ListBox>().Single().Items.Cast<object>());
@@ -48,7 +43,7 @@ public class WangTests
     [Fact]
     public void TownsAreFoundOnTheirOwnMap()
     {
-        StartServer();
+        new GameServer(myUrl);
         myLogic.Refresh();
         Assert.Equal("Hanseong", myLogic.GetTownFromMap(1, 1).Name);
         Assert.Equal("Jeju", myLogic.GetTownFromFieldMap(1, 1).Name);
@@ -58,7 +53,7 @@ public class WangTests
     [Fact]
     public void RepliesRaiseTheirEventsAndErrorsShowAsMessages()
     {
-        StartServer();
+        new GameServer(myUrl);
         object[] towns = null;
         myLogic.OnShowUserInfo_4_2 += list => towns = list;
         myLogic.ConfigGameWang.User = "nobody";
@@ -76,7 +71,7 @@ public class WangTests
         Assert.Equal(new[] { false }, enabled);
         Assert.Single(myMessages);
         Assert.True(DrawsWaiting());
-        StartServer();
+        new GameServer(myUrl);
         myLogic.Refresh();
         Assert.Equal(new[] { false, true }, enabled);
         Assert.False(DrawsWaiting());
@@ -93,7 +88,7 @@ public class WangTests
     [Fact]
     public void ActionsChangeTheKingdomWhenTheRulesAllow()
     {
-        StartServer();
+        new GameServer(myUrl);
         myLogic.Refresh();
         object[] cost = null;
         myLogic.OnShowUserInfo_4_11 += list => cost = list;
@@ -118,7 +113,7 @@ public class WangTests
     [Fact]
     public void ChecksReadTheUserMemory()
     {
-        StartServer();
+        new GameServer(myUrl);
         myLogic.Refresh();
         myLogic.HeroList1(2);
         Assert.True(myLogic.CheckSlot(0));
@@ -134,7 +129,7 @@ public class WangTests
     [Fact]
     public void ResourcesUpdateFromMemoryAndByName()
     {
-        StartServer();
+        new GameServer(myUrl);
         myLogic.Refresh();
         myLogic.UpdateUserResource(0);
         Assert.Equal("Resource 800 Militory 500 Money 1150", myLogic.StatusControl.Text);
