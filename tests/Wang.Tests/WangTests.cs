@@ -116,7 +116,7 @@ public class WangTests
         new GameServer(myUrl);
         myLogic.Refresh();
         myLogic.HeroList1(2);
-        Assert.True(myLogic.CheckSlot(0));
+        Assert.True(myLogic.CheckSlot(5));
         Assert.False(myLogic.CheckExtraSlot(0));
         Assert.False(myLogic.CheckArea(1, 1));
         bool isOnMap = false;
