@@ -297,7 +297,7 @@ namespace GameLogic
         /// 국가 자원정보 업데이트
         /// </summary>
         /// <param name="username"></param>
-        internal void UpdateUserResource(string username)
+        private void UpdateUserResource(string username)
         {
             // The name-based variant keeps the 1/0 selector of the id overloads but goes through
             // UpdateResourceByName instead.
@@ -342,7 +342,7 @@ namespace GameLogic
         }
 
 
-        internal void DoAction_100_2(int index, string description)
+        void DoAction_100_2(int index, string description)
         {
             // Uses 0 as the third argument when none is given.
             DoAction_100_2(index, description, 0);
@@ -361,20 +361,20 @@ namespace GameLogic
             return CheckSlot(6 + index, 1);
         }
 
-        internal bool DoActionById(int id, int value)
+        private bool DoActionById(int id, int value)
         {
             // Uses 1 as the third argument when none is given.
             return DoActionById(id, value, 1);
         }
 
-        internal void UpdateInfo(int id)
+        private void UpdateInfo(int id)
         {
             // UpdateInfo passes true and UpdateInfoQuiet passes false, so the two differ only in
             // that flag.
             UpdateInfo(id, true);
         }
 
-        internal void UpdateInfoQuiet(int id)
+        private void UpdateInfoQuiet(int id)
         {
             UpdateInfo(id, false);
         }
@@ -424,7 +424,7 @@ namespace GameLogic
             return HeroResourceCollectAction(cfHero, castleType, 0);
         }
 
-        internal void Action_26_2(int index)
+        void Action_26_2(int index)
         {
             // Uses false as the flag when none is given.
             Action_26_2(index, false);
