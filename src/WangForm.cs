@@ -99,11 +99,12 @@ namespace GameLogic
         }
 
         /// <summary>
-        /// 대기 중에는 버튼을 막고 지도를 다시 그려 대기 상태를 보여줌
+        /// 대기 중에는 Refresh 말고 버튼을 막고 지도를 다시 그려 대기 상태를 보여줌
         /// </summary>
         private void EnableButtons(bool enable)
         {
-            myButtons.Enabled = enable;
+            foreach (Control button in myButtons.Controls)
+                button.Enabled = enable || button.Text == "Refresh";
             myMap.Refresh();
             myField.Refresh();
         }

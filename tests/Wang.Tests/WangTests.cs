@@ -80,9 +80,10 @@ public class WangTests
 
     private bool DrawsWaiting()
     {
-        Bitmap bitmap = new Bitmap(240, 240);
-        myLogic.DoWaitingStatus(Graphics.FromImage(bitmap));
-        return Enumerable.Range(0, 240 * 240).Any(i => bitmap.GetPixel(i % 240, i / 240).A != 0);
+        Bitmap map = new Bitmap(240, 240), field = new Bitmap(192, 110);
+        myLogic.DoWaitingStatus(Graphics.FromImage(map));
+        myLogic.DoWaitingStatusField(Graphics.FromImage(field));
+        return new[] { map, field }.All(b => Enumerable.Range(0, b.Width * b.Height).Any(i => b.GetPixel(i % b.Width, i / b.Width).A != 0));
     }
 
     [Fact]
