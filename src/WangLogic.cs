@@ -307,12 +307,11 @@ namespace GameLogic
         /// <summary>
         /// 국가 자원정보 업데이트
         /// </summary>
-        /// <param name="username"></param>
-        internal void UpdateTownResource(string username)
+        /// <param name="townName"></param>
+        internal void UpdateTownResource(string townName)
         {
-            // Selector 0 marks a town lookup, although the parameter is named username; the string
-            // is passed through unchanged.
-            UpdateResourceByName(0, username);
+            // Selector 0 marks a town lookup; the name is passed through unchanged.
+            UpdateResourceByName(0, townName);
         }
 
 
