@@ -8,6 +8,7 @@
  * config back through that same typed view.
  */
 using GameLogic.Framework;
+using GameLogic.Wang;
 using System.Collections.Generic;
 using System.Drawing;
 using Tools.Config;
@@ -202,7 +203,7 @@ namespace GameLogic
         {
             // Passes the typed view, so the cast in ConfigGameWang runs and must succeed before
             // saving.
-            Tools.Config.ConfigWangManager.Save(ConfigGameWang);
+            ConfigWangManager.Save(ConfigGameWang);
         }
 
         internal void ItemToolButtonClick0()
@@ -222,7 +223,7 @@ namespace GameLogic
             DoAction_12_4(WangDefine.CastleType.Money, true);
         }
 
-        internal void LevelupButtonClick(GameLogic.Wang.Town town)
+        internal void LevelupButtonClick(Town town)
         {
             // The click variants pass the castle type codes 39, 19 and 20. The isSearchOnly
             // variants below pass the same codes. Every chain ends in the four-argument overload,
@@ -231,40 +232,40 @@ namespace GameLogic
             LevelupButtonClick(town, 39);
         }
 
-        internal void LevelupButtonClick1(GameLogic.Wang.Town town)
+        internal void LevelupButtonClick1(Town town)
         {
             LevelupButtonClick(town, 19);
         }
 
-        internal void LevelupButtonClick2(GameLogic.Wang.Town town)
+        internal void LevelupButtonClick2(Town town)
         {
             LevelupButtonClick(town, 20);
         }
 
 
-        internal void LevelupButtonClick(GameLogic.Wang.Town town, bool isSearchOnly)
+        internal void LevelupButtonClick(Town town, bool isSearchOnly)
         {
             LevelupButtonClick(town, 39, isSearchOnly);
         }
 
-        void LevelupButtonClick1(GameLogic.Wang.Town town, bool isSearchOnly)
+        void LevelupButtonClick1(Town town, bool isSearchOnly)
         {
             LevelupButtonClick(town, 19, isSearchOnly);
         }
 
-        void LevelupButtonClick2(GameLogic.Wang.Town town, bool isSearchOnly)
+        void LevelupButtonClick2(Town town, bool isSearchOnly)
         {
             LevelupButtonClick(town, 20, isSearchOnly);
         }
 
 
-        private void LevelupButtonClick(GameLogic.Wang.Town town, int castleType)
+        private void LevelupButtonClick(Town town, int castleType)
         {
             // Sets isSearchOnly to false when the caller gives no flag.
             LevelupButtonClick(town, castleType, false);
         }
 
-        private void LevelupButtonClick(GameLogic.Wang.Town town, int castleType, bool isSearchOnly)
+        private void LevelupButtonClick(Town town, int castleType, bool isSearchOnly)
         {
             // Always adds false as the fourth argument, so none of these shorter overloads reaches
             // the four-argument version with that flag set to true.
@@ -273,7 +274,7 @@ namespace GameLogic
 
 
         private bool Action_6_2(int townId, int resourceType,
-            Tools.Config.CfHero[] cfHero)
+            CfHero[] cfHero)
         {
             // Fixes the first two arguments at 1 and 0 and returns whatever DoAction_6_2 reports.
             return DoAction_6_2(1, 0, townId,
@@ -411,14 +412,14 @@ namespace GameLogic
         }
 
 
-        internal bool HeroResourceCollect(Tools.Config.CfHero[] cfHero, int castleType)
+        internal bool HeroResourceCollect(CfHero[] cfHero, int castleType)
         {
             // Both hero collect methods forward castleType with a trailing 0, each into its own
             // overload.
             return HeroResourceCollect(cfHero, castleType, 0);
         }
 
-        private bool HeroResourceCollectAction(Tools.Config.CfHero[] cfHero, int castleType)
+        private bool HeroResourceCollectAction(CfHero[] cfHero, int castleType)
         {
             return HeroResourceCollectAction(cfHero, castleType, 0);
         }
@@ -440,14 +441,14 @@ namespace GameLogic
             DoWaitingStatusField(g, WangDefine.MAP_WIDTH_FIELD);
         }
 
-        public GameLogic.Wang.Town GetTownFromMap(int x, int y)
+        public Town GetTownFromMap(int x, int y)
         {
             // The width goes along with x and y, so the same coordinates resolve against MAP_WIDTH
             // here and against MAP_WIDTH_FIELD in GetTownFromFieldMap.
             return GetTown(x, y, WangDefine.MAP_WIDTH);
         }
 
-        public GameLogic.Wang.Town GetTownFromFieldMap(int x, int y)
+        public Town GetTownFromFieldMap(int x, int y)
         {
             return GetTown(x, y, WangDefine.MAP_WIDTH_FIELD);
         }

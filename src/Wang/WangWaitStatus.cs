@@ -4,8 +4,6 @@
  * class.
  */
 using GameLogic.Framework;
-using GameLogic.Wang;
-
 
 namespace GameLogic.Wang
 {
