@@ -123,7 +123,7 @@ public class WangTests
         bool isOnMap = false;
         Assert.True(myLogic.CheckArea(5, 5, ref isOnMap));
         Assert.True(isOnMap);
-        Assert.False(myLogic.CheckArea(10, 0, ref isOnMap));
+        Assert.False(myLogic.CheckArea(WangDefine.MAP_WIDTH, 0, ref isOnMap));
         Assert.False(isOnMap);
     }
 
